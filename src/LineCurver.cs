@@ -1,0 +1,20 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour yet.
+/// </summary>
+public class LineCurver : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
