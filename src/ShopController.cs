@@ -63,6 +63,10 @@ public class ShopController : MonoBehaviour {
 
 		_prevDiamonds = GameController.instance.playerDets.DiamondCount;
 		DiamondCountText.text = _prevDiamonds.ToString ();
+		BoostCountText.text = GameController.instance.playerDets.BoostNo.ToString ();
+		PotionCountText.text = GameController.instance.playerDets.PhoenixAshNo.ToString ();
+		BirdsCountText.text = GameController.instance.playerDets.SurvivorGameNo + "/5";
+		SetShieldCount ();
 
 
 		_bonusfirstpass = false;
