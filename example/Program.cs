@@ -119,13 +119,16 @@ static class Program
         go.AddComponent<AdsManager>();
         go.AddComponent<SceneFader>();
         go.AddComponent<GooglePlayLnA>();
-        go.AddComponent<MenuAudioManager>().sounds = new[] { "buyitem", "buttonerror", "prizewin", "itempurchase", "equipcloth" }
-            .Select(n => Node(n, go.transform, typeof(AudioSource)).GetComponent<AudioSource>()).ToArray();
-        foreach (AudioSource s in go.GetComponent<MenuAudioManager>().sounds)
+        go.SetActive(true);
+        var music = new GameObject("MenuAudio");
+        music.SetActive(false);
+        music.AddComponent<MenuAudioManager>().sounds = new[] { "buyitem", "buttonerror", "prizewin", "itempurchase", "equipcloth" }
+            .Select(n => Node(n, music.transform, typeof(AudioSource)).GetComponent<AudioSource>()).ToArray();
+        foreach (AudioSource s in music.GetComponent<MenuAudioManager>().sounds)
         {
             s.clip = new AudioClip { name = s.name };
         }
-        go.SetActive(true);
+        music.SetActive(true);
     }
 
     static void BuildLevelSelect()

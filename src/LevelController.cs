@@ -44,6 +44,7 @@ public class LevelController : MonoBehaviour
 		// created in the field initializer. This must run before any counts or buttons read _pl.
 		_pl = GameController.instance.playerDets;
 		prevLevel = -1;
+		curLevel = _pl.SelectedLevel;
 		int survivorAdd = _pl.SurvivorSuitNo + _pl.SurvivorAddGame;
         diamondCount.text = _pl.DiamondCount.ToString();
 		shieldCount.text = survivorAdd.ToString();

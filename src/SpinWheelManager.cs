@@ -370,7 +370,7 @@ public class SpinWheelManager : MonoBehaviour
         //--Minutes
         string minutes = ((int)secondsLeft / 60).ToString("00");
         //--Seconds
-        string seconds = (secondsLeft % 60).ToString("00");
+        string seconds = ((int)secondsLeft % 60).ToString("00");
 
 
 

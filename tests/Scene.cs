@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -49,13 +50,46 @@ static class Scene
         go.AddComponent<AdsManager>();
         go.AddComponent<SceneFader>();
         go.AddComponent<GooglePlayLnA>();
-        MenuAudioManager audio = go.AddComponent<MenuAudioManager>();
-        audio.sounds = new AudioSource[0];
+        GameObject menuAudio = Obj("MenuAudio");
+        menuAudio.AddComponent<MenuAudioManager>().sounds = new AudioSource[0];
+        menuAudio.SetActive(true);
         GameAudioManager gameAudio = go.AddComponent<GameAudioManager>();
         gameAudio.sounds = new AudioSource[0];
         go.SetActive(true);
         save?.Invoke(gc.playerDets);
         return gc;
+    }
+
+    /// <summary>An active root object holding component T (for objects whose inspector fields can wait).</summary>
+    public static T Live<T>(string name, string tag = "Untagged") where T : Component
+    {
+        GameObject go = Obj(name, null, tag);
+        T c = go.AddComponent<T>();
+        go.SetActive(true);
+        return c;
+    }
+
+    /// <summary>A 2D contact from a new collider tagged tag: a trigger, or with collision a Collision2D.</summary>
+    public static void Contact(Component target, string tag, bool collision = false)
+    {
+        Collider2D other = Live<BoxCollider2D>(tag, tag);
+        target.SendMessage(collision ? "OnCollisionEnter2D" : "OnTriggerEnter2D", collision ? (object)new Collision2D(other) : other);
+    }
+
+    /// <summary>A sound for GameAudioManager.PlaySound, found by its clip's name.</summary>
+    public static AudioSource Sound(string clip)
+    {
+        GameAudioManager audio = GameAudioManager.instance;
+        AudioSource s = audio.gameObject.AddComponent<AudioSource>();
+        s.clip = new AudioClip { name = clip };
+        audio.sounds = audio.sounds.Append(s).ToArray();
+        return s;
+    }
+
+    /// <summary>Asserts two positions agree within tolerance (Vector3.Equals is exact).</summary>
+    public static void Near(Vector3 expected, Vector3 actual, float tolerance = 1e-3f)
+    {
+        Xunit.Assert.True(Vector3.Distance(expected, actual) <= tolerance, "expected " + expected + ", got " + actual);
     }
 
     /// <summary>Sets a field the inspector would set, private ones included.</summary>

@@ -10,7 +10,10 @@ namespace EasyMobile
     public static class Advertising
     {
         public static event Action RewardedAdCompleted;
+        // Never raised here (the stand-in's rewarded ads always complete); kept for subscribers.
+#pragma warning disable CS0414
         public static event Action RewardedAdSkipped;
+#pragma warning restore CS0414
 
         public static int InterstitialAdsShown;
         public static int RewardedAdsShown;
