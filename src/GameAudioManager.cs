@@ -19,17 +19,6 @@ public class GameAudioManager : MonoBehaviour
 
 	public void PlaySound(string name)
 	{
-		if (GameController.instance.playerDets.IsSoundOff)
-		{
-			return;
-		}
-		foreach (AudioSource sound in sounds)
-		{
-			if (sound.clip.name == name)
-			{
-				sound.Play();
-				return;
-			}
-		}
+		MenuAudioManager.Play(sounds, name);
 	}
 }

@@ -28,6 +28,14 @@ public class MenuAudioManager : MonoBehaviour
 
 	public void PlaySound(string name)
 	{
+		Play(sounds, name);
+	}
+
+	/// <summary>
+	/// Plays the sound whose clip has that name, unless the player has turned sound off.
+	/// </summary>
+	public static void Play(AudioSource[] sounds, string name)
+	{
 		if (GameController.instance.playerDets.IsSoundOff)
 		{
 			return;

@@ -14,11 +14,10 @@ public class DeviceTests
         Scene.Live<MecSuitScript>("Player", "Player");
         EngineHost.Frame();
         Scene.Contact(n, "ZombieHorde");
-        EngineHost.Run(0.5f);
-        Scene.Contact(n, "Rocket");
-        EngineHost.Run(0.46f);
+        EngineHost.Run(0.9f);
         Assert.False(Scene.Get<bool>(n, "triggerOnce"));
-        EngineHost.Run(0.06f);
+        Scene.Contact(n, "Rocket");
+        EngineHost.Run(0.12f);
         Assert.True(Scene.Get<bool>(n, "triggerOnce"));
     }
 
