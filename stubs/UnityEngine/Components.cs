@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool orthographic = true;
         public float orthographicSize = 5f;
         public RenderTexture targetTexture { get; set; }
-        public int renderCount { get; private set; }
 
         public static Camera main
         {
@@ -33,7 +32,7 @@ namespace UnityEngine
             return new Vector3(((p.x - c.x) / halfW + 1f) / 2f * Screen.width, ((p.y - c.y) / halfH + 1f) / 2f * Screen.height, p.z - c.z);
         }
 
-        public void Render() { renderCount++; }
+        public void Render() { }
     }
 
     public class AudioClip : Object
@@ -43,13 +42,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop, playOnAwake = true;
-        public float pitch = 1f, volume = 1f;
+        public bool mute;
+        public float pitch = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip audioClip) { isPlaying = true; }
     }
 
     public class Animator : Behaviour
@@ -60,9 +58,8 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
 
-        /// <summary>Stand-in read-back: whether the trigger is set and not yet reset.</summary>
+        /// <summary>Stand-in read-back: whether the trigger was set.</summary>
         public bool GetTrigger(string name) { return triggers.Contains(name); }
     }
 
@@ -71,7 +68,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
-        public Material material { get; set; }
     }
 
     public class SpriteRenderer : Renderer
@@ -89,10 +85,6 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
     }
 
     public class Sprite : Object
@@ -113,14 +105,12 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; }
         public bool pixelsRead { get; private set; }
 
         public Texture2D(int width, int height, TextureFormat textureFormat = TextureFormat.RGBA32, bool mipChain = true)
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
         }
 
         /// <summary>Reads from RenderTexture.active; the stand-in keeps no pixels, only that they were read.</summary>
@@ -128,20 +118,15 @@ namespace UnityEngine
         {
             pixelsRead = RenderTexture.active != null;
         }
-
-        public void Apply() { }
     }
 
     public class RenderTexture : Texture
     {
         public static RenderTexture active { get; set; }
-        public int depth { get; }
-
         public RenderTexture(int width, int height, int depth)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
         }
     }
 
@@ -152,11 +137,10 @@ namespace UnityEngine
         public Vector2 velocity { get; set; }
         /// <summary>Degrees per second about z.</summary>
         public float angularVelocity { get; set; }
-        public float inertia { get; set; } = 1f;
 
         public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
         {
-            angularVelocity += torque / inertia * Mathf.Rad2Deg * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
+            angularVelocity += torque * Mathf.Rad2Deg * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
         }
 
         internal void Step(float dt)
@@ -170,14 +154,13 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset { get; set; }
-        public bool isTrigger { get; set; }
 
         public virtual bool OverlapPoint(Vector2 point) { return false; }
     }
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
 
         public override bool OverlapPoint(Vector2 point)
         {
@@ -208,7 +191,6 @@ namespace UnityEngine
     {
         public Collider2D collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector2 point { get; internal set; }
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
@@ -220,7 +202,7 @@ namespace UnityEngine
         {
             Collider2D hit = EngineHost.Objects.Where(g => g.IsLive).SelectMany(g => g.GetComponents<Collider2D>())
                 .FirstOrDefault(c => c.enabled && c.OverlapPoint(origin));
-            return new RaycastHit2D { collider = hit, point = origin };
+            return new RaycastHit2D { collider = hit };
         }
     }
 }

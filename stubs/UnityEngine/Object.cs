@@ -157,11 +157,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            EngineHost.DestroyNow(obj);
-        }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target is Component c ? c.gameObject : target as GameObject;
@@ -177,7 +172,6 @@ namespace UnityEngine
         bool _active = true;
 
         public string tag = "Untagged";
-        public int layer;
 
         public Transform transform { get; }
 
@@ -256,11 +250,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var found = new List<T>();
@@ -286,17 +275,15 @@ namespace UnityEngine
             return FindGameObjectsWithTag(tag).FirstOrDefault();
         }
 
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineHost.Objects.Where(g => g.IsLive && g.tag == tag).ToArray();
-        }
-
         public static GameObject Find(string name)
         {
             return EngineHost.Objects.FirstOrDefault(g => g.IsLive && g.name == name);
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return EngineHost.Objects.Where(g => g.IsLive && g.tag == tag).ToArray();
+        }
 
         /// <summary>
         /// Calls the named method on every MonoBehaviour of this object; the host delivers physics
@@ -339,11 +326,7 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public bool CompareTag(string tag) { return gameObject.tag == tag; }
 
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
@@ -351,8 +334,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled { get; set; } = true;
-
-        public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class YieldInstruction
@@ -409,15 +390,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.done = true;
-                coroutines.Remove(routine);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines)
@@ -446,12 +418,5 @@ namespace UnityEngine
         {
             invokes.RemoveAll(i => i.method == methodName);
         }
-
-        public bool IsInvoking(string methodName)
-        {
-            return invokes.Any(i => i.method == methodName);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

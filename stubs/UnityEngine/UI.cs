@@ -14,7 +14,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
@@ -34,17 +33,13 @@ namespace UnityEngine.UI
         public Color color = Color.white;
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1f;
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
     }
@@ -66,6 +61,5 @@ namespace UnityEngine.UI
     public class ScrollRect : MonoBehaviour
     {
         public float horizontalNormalizedPosition;
-        public float verticalNormalizedPosition;
     }
 }
