@@ -21,4 +21,16 @@ public class CharacterSelection : MonoBehaviour
 			instance = this;
 		}
 	}
+
+	/// <summary>
+	/// Called by the shop's character buttons: previews the character at index and moves the outfits to it.
+	/// </summary>
+	public void PreviewCharacter(int index)
+	{
+		prevChar = previewCharacter;
+		previewCharacter = index;
+		Characters[prevChar].SetActive(false);
+		Characters[previewCharacter].SetActive(true);
+		PlayerAccessoriesManager.instance.DettachAndAttach();
+	}
 }

@@ -39,9 +39,9 @@ public class OutfitTests
         return buttons;
     }
 
-    static GameObject Character(Transform r)
+    static GameObject Character(Transform r, bool shown)
     {
-        GameObject c = Node(r, "Character");
+        GameObject c = Node(r, "Character", shown);
         foreach (string part in new[] { "CusBody", "CusFace", "CusMisc" })
         {
             Node(c.transform, part, false, typeof(SpriteRenderer));
@@ -54,7 +54,7 @@ public class OutfitTests
         Scene.Game(save);
         Transform r = ShopTests.Shop().transform;
         CharacterSelection cs = r.gameObject.AddComponent<CharacterSelection>();
-        cs.Characters = new[] { Character(r), Character(r) };
+        cs.Characters = new[] { Character(r, true), Character(r, false) };
         PlayerAccessoriesManager pam = r.gameObject.AddComponent<PlayerAccessoriesManager>();
         pam.BodyCustoms = Items("outfit_body1");
         pam.HeadCustoms = Items("outfit_head1");
@@ -177,14 +177,12 @@ public class OutfitTests
     public void NewPreviewCharacter_TakesOutfitsFromPrevious()
     {
         Scene.Reset();
-        PlayerAccessoriesManager pam = Outfits(p => { p.isItem1BodyPurchased = true; p.isItem1BodyEquipped = true; });
+        Outfits(p => { p.isItem1BodyPurchased = true; p.isItem1BodyEquipped = true; });
         Part(1, "CusFace").SetActive(true);
-        CharacterSelection.instance.prevChar = 0;
-        CharacterSelection.instance.previewCharacter = 1;
-        pam.DettachAndAttach();
-        Assert.False(Part(0, "CusBody").activeSelf);
-        Assert.True(Part(1, "CusBody").activeSelf);
+        GameObject[] characters = CharacterSelection.instance.Characters;
+        CharacterSelection.instance.PreviewCharacter(1);
+        Assert.False(characters[0].activeSelf || Part(0, "CusBody").activeSelf || Part(1, "CusFace").activeSelf);
+        Assert.True(characters[1].activeSelf && Part(1, "CusBody").activeSelf);
         Assert.Equal(new Vector3(3, 4, 0), Part(1, "CusBody").transform.localPosition);
-        Assert.False(Part(1, "CusFace").activeSelf);
     }
 }
