@@ -222,10 +222,10 @@ public class DrawTrail : MonoBehaviour
                         }
                     }
                 }
-                else if (Input.GetTouch(0).phase == TouchPhase.Ended)
+                else if (Input.GetTouch(0).phase == TouchPhase.Ended && (canDraw || isWrongSwipe))
                 {
                     // A release after a valid stroke starts cooldown. A release after a miss only
-                    // re-arms the start check.
+                    // re-arms the start check. A release during a cooldown or boost does nothing.
                     if (isWrongSwipe == false)
                     {
                         ShowSwipeStopCircle(lastPoint);
@@ -296,7 +296,7 @@ public class DrawTrail : MonoBehaviour
                     }
                 }
             }
-            else if (Input.GetMouseButtonUp(0))
+            else if (Input.GetMouseButtonUp(0) && (canDraw || isWrongSwipe))
             {
                 
                 if (isWrongSwipe == false)

@@ -87,8 +87,8 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// The existence of the save file alone decides first launch; a file present but unreadable is
-    /// loaded, not replaced with defaults.
+    /// The existence of the save file decides first launch; a file present but unreadable is
+    /// replaced with defaults.
     /// </summary>
     void IsTheGameStartedForTheFirstTime()
     {
@@ -98,7 +98,14 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            playerDets = LoadPlayerDets();
+            try
+            {
+                playerDets = LoadPlayerDets();
+            }
+            catch (SerializationException)
+            {
+                SavePlayerDefaults();
+            }
         }
     }
 
@@ -229,12 +236,11 @@ public class GameController : MonoBehaviour
     {
         // Uses no binder: writing needs none, the restriction matters only when reading back.
         BinaryFormatter bF = new BinaryFormatter();
-        // File.Create truncates any existing save, so a failure inside Serialize leaves a partial
-        // file that the next launch loads instead of replacing.
-        FileStream fS = File.Create(playerSaveLoc);
+        // Serialized in memory first, so a failure inside Serialize leaves the old save whole.
+        MemoryStream mS = new MemoryStream();
 
-        bF.Serialize(fS, pd);
-        fS.Close();
+        bF.Serialize(mS, pd);
+        File.WriteAllBytes(playerSaveLoc, mS.ToArray());
     }
 
     public PlayerSaveScript LoadPlayerDets()
@@ -247,9 +253,9 @@ public class GameController : MonoBehaviour
             // The binder restricts which types the file may name; without it the formatter would
             // resolve any type written in the file.
             bF.Binder = new PlayerSaveBinder();
-            FileStream fS = File.Open(playerSaveLoc, FileMode.Open);
-            // A corrupt file, or one naming a type the binder refuses, throws here and the stream
-            // is not closed, since there is no finally block.
+            using FileStream fS = File.Open(playerSaveLoc, FileMode.Open);
+            // A corrupt file, or one naming a type the binder refuses, throws here; the using
+            // declaration still closes the stream.
             pD = (PlayerSaveScript)bF.Deserialize(fS);
             fS.Close();
             return pD;
@@ -268,7 +274,7 @@ public class GameController : MonoBehaviour
         /// <summary>
         /// Runs for every type name read from the stream, nested ones included; an unknown or
         /// disallowed name aborts the whole load with a SerializationException, which
-        /// LoadPlayerDets does not catch.
+        /// LoadPlayerDets passes on to its caller.
         /// </summary>
         public override Type BindToType(string assemblyName, string typeName)
         {

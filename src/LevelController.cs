@@ -391,6 +391,7 @@ public class LevelController : MonoBehaviour
 							child.gameObject.SetActive(true);
 						}
 					}else if(child.gameObject.name.Equals("HighScore")){
+						child.gameObject.SetActive(true);
 						child.gameObject.GetComponent<Text>().text = tempLevel.HighestScore.ToString();
 					}
 				}

@@ -55,7 +55,7 @@ public class MecSuitMissile : MonoBehaviour
             }
             else
             {
-                rotatingSpeed = 0;
+                rb.angularVelocity = 0;
             }
 
             rb.velocity = (Vector2)transform.right * speed;

@@ -50,7 +50,7 @@ public class ScreenCaptureScript : MonoBehaviour
         // Waiting for the end of the frame lets the frame finish rendering before capture.
         yield return new WaitForEndOfFrame();
         // The camera is enabled only for the capture and disabled again below.
-        gameObject.GetComponent<Camera>().enabled = true;
+        cam.enabled = true;
         //create a new RenderTexture with the target size and a 24 bit depth
         renderTexture = new RenderTexture((int)targetSize.x, (int)targetSize.y, 24);
 
@@ -78,7 +78,7 @@ public class ScreenCaptureScript : MonoBehaviour
         Destroy(renderTexture);
         // The texture is not destroyed here; GamePlayController keeps it.
         GamePlayController.instance.ScreenShotImage = t2dTarget;
-        gameObject.GetComponent<Camera>().enabled = false;
+        cam.enabled = false;
         yield return new WaitForSeconds(3f);
         // StartCoroutine fails on an inactive object, so it must be reactivated before the next
         // TakeScreenShot.

@@ -438,9 +438,9 @@ public class SpinWheelManager : MonoBehaviour
         }
         else if (awardType == 1)
         {
-            // Changes the saved token count directly. CurrentSpinCoinAmount is reloaded from it in
-            // ShowPrizeDisplay when updateToken is true.
-            _pls.SpinToken++;
+            // Raises the held and saved token counts together, so a spin or purchase before the
+            // panel closes keeps the prize. The shown count follows in ShowPrizeDisplay.
+            _pls.SpinToken = ++CurrentSpinCoinAmount;
             updateToken = true;
 
         }

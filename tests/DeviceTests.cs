@@ -35,15 +35,21 @@ public class DeviceTests
         Assert.Equal(open, Scene.Get<bool>(n, "triggerOnce"));
     }
 
-    [Fact]
-    public void ScreenShot_HandsTargetSizeTextureToGamePlayAndHidesThreeSecondsLater()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ScreenShot_HandsTargetSizeTextureToGamePlayAndHidesThreeSecondsLater(bool cameraElsewhere)
     {
         Scene.Reset();
         Scene.Live<GamePlayController>("GamePlay");
         GameObject go = Scene.Obj("Capture");
-        Camera cam = go.AddComponent<Camera>();
+        Camera cam = cameraElsewhere ? Scene.Live<Camera>("Camera") : go.AddComponent<Camera>();
         cam.enabled = false;
         ScreenCaptureScript capture = go.AddComponent<ScreenCaptureScript>();
+        if (cameraElsewhere)
+        {
+            Scene.Set(capture, "cam", cam);
+        }
         Scene.Set(capture, "targetSize", new Vector2(320, 180));
         go.SetActive(true);
         EngineHost.Frame();

@@ -28,7 +28,7 @@ public class SaveAndLocalizationTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void Load_FileNamingForeignType_Refused(bool genericArg)
+    public void Load_FileNamingForeignType_RefusedAndNextLaunchWritesDefaults(bool genericArg)
     {
         Scene.Reset();
         GameController gc = Scene.Game();
@@ -40,6 +40,11 @@ public class SaveAndLocalizationTests
 #pragma warning restore SYSLIB0011
         }
         Assert.Throws<SerializationException>(() => gc.LoadPlayerDets());
+        string path = Application.persistentDataPath;
+        Scene.Reset();
+        Application.persistentDataPath = path;
+        Assert.Equal(99, Scene.Game().playerDets.BodyEquipId);
+        Assert.Equal(99, gc.LoadPlayerDets().BodyEquipId);
     }
 
     [Fact]

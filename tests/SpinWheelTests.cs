@@ -99,6 +99,19 @@ public class SpinWheelTests
     }
 
     [Fact]
+    public void TokenPrize_KeptWhenTokenBoughtBeforePanelCloses()
+    {
+        Scene.Reset();
+        GameController gc = Scene.Game(p => { p.SpinToken = 1; p.DiamondCount = 100; });
+        SpinWheelManager sw = Wheel();
+        SeedForSector(0);
+        Tap(sw.TurnButton.gameObject);
+        EngineHost.Run(9.1f);
+        Tap(sw.BuyButton.gameObject);
+        Assert.Equal(2, gc.LoadPlayerDets().SpinToken);
+    }
+
+    [Fact]
     public void Spin_RefusedWithoutTokenOrWhileSpinning()
     {
         Scene.Reset();
@@ -168,7 +181,7 @@ public class SpinWheelTests
     }
 
     [Theory]
-    [InlineData(15000, "^00:45$")]
+    [InlineData(14500, "^00:45$")]
     [InlineData(300, "^(00:59|01:00)$")]
     [InlineData(61000, "^00:00$")]
     public void VideoCooldown_ShowsMinutesAndSecondsLeft(int elapsedMs, string shown)

@@ -44,7 +44,7 @@ namespace UnityEngine.UI.Extensions
             currentCollider = other;
         }
         /// <summary>
-        /// Clears the reference whichever collider leaves.
+        /// Clears the reference only when the remembered collider leaves.
         /// </summary>
         private void OnTriggerExit(Collider other)
         {
@@ -53,7 +53,8 @@ namespace UnityEngine.UI.Extensions
 
             // Remove the currentCollider reference because we're no longer
             // hitting the Cursor
-            currentCollider = null;
+            if (currentCollider == other)
+                currentCollider = null;
         }
     }
 }
