@@ -147,7 +147,7 @@ public class Rocket : MonoBehaviour {
     {
 		// Clearing this lets LevelGameManager spawn the next rocket.
 		LevelGameManager.instance.isRocketSpawned = false;
-		rocketExplosion = (GameObject)Instantiate(RocketExplosion.gameObject, gameObject.transform.position, Quaternion.identity);
+		rocketExplosion = Instantiate(RocketExplosion, gameObject.transform.position, Quaternion.identity);
 		Destroy(rocketExplosion, 1f);
 		Destroy(gameObject);
 	}

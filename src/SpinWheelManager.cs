@@ -364,7 +364,7 @@ public class SpinWheelManager : MonoBehaviour
     {
         ulong diff = ((ulong)DateTime.Now.Ticks - lastTimeVideoUsed);
         ulong m = diff / TimeSpan.TicksPerMillisecond;
-        float secondsLeft = (videoWaitTime - (float)m) / 1000;
+        float secondsLeft = (videoWaitTime - m) / 1000;
 
         secondsLeft -= ((int)secondsLeft / 3600) * 3600;
         //--Minutes
