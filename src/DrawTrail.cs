@@ -248,8 +248,7 @@ public class DrawTrail : MonoBehaviour
             }
             if (Input.GetMouseButton(0))
             {
-                Vector3 origDrawpoint = new Vector3();
-                origDrawpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition); //getting the location of pieces with respect to mouse
+                Vector3 origDrawpoint = Camera.main.ScreenToWorldPoint(Input.mousePosition); //getting the location of pieces with respect to mouse
                 Vector3 newtaggenPiece = new Vector3(origDrawpoint.x, origDrawpoint.y, 0);
                 if (isFirstDraw == true && canDraw == true)
                 {

@@ -235,7 +235,6 @@ public class LevelController : MonoBehaviour
 	public void ShowConfirmationPanel(int Id)
 	{
 		ShowBlockPanel();
-		int newId = Id;
 		foreach (Transform child in confirmationPanel.transform)
         {
             if(child.gameObject.name.Equals("YesButton")){
@@ -263,8 +262,7 @@ public class LevelController : MonoBehaviour
 
 	public void LevelSelect(int levelId)
 	{
-		LevelData tempLevel = new LevelData();
-		tempLevel = GetLevelData(levelId);
+		LevelData tempLevel = GetLevelData(levelId);
 		curLevel = levelId;
 		if(tempLevel.isUnLocked){
 			_pl.SelectedLevel = levelId;
@@ -355,8 +353,7 @@ public class LevelController : MonoBehaviour
 			// The loop index is copied so each listener lambda captures its own level id instead
 			// of the shared loop variable.
 			int btn = i;
-			LevelData tempLevel = new LevelData();
-			tempLevel = GetLevelData(i);
+			LevelData tempLevel = GetLevelData(i);
 
 			if(_pl.SelectedLevel == i){
 				levelBtns[i].GetComponent<Image>().color = greenBack;

@@ -64,8 +64,7 @@ public class MecSuitMissile : MonoBehaviour
         {
             // Only z is taken from startRot. The x and y values are quaternion components and are
             // not angles.
-            Vector3 tempra = new Vector3(transform.rotation.x, transform.rotation.y, startRot);
-            transform.eulerAngles = tempra;
+            transform.eulerAngles = new Vector3(transform.rotation.x, transform.rotation.y, startRot);
             rb.velocity = (Vector2)transform.right * upspeed;
         }
     }

@@ -334,8 +334,6 @@ public class ShopController : MonoBehaviour {
 
 		message.Append( mesage + "\n").Append (gameLink);
 
-		string str = message.ToString();
-
-		EasyMobile.Sharing.ShareText(str,string.Empty);
+		EasyMobile.Sharing.ShareText(message.ToString(),string.Empty);
 	}
 }

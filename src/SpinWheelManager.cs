@@ -515,7 +515,6 @@ public class SpinWheelManager : MonoBehaviour
     IEnumerator UpdateDiamondAmount()
     {
         float elapsedTime = 0f;
-        Text upText = ItemPeek.GetComponent<Text>();
         while(elapsedTime < 0.5f)
         {
             AmountText.text = Mathf.Floor(Mathf.Lerp(amountFrom, amountTo, elapsedTime / 0.5f)).ToString();
