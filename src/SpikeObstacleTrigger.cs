@@ -33,11 +33,11 @@ public class SpikeObstacleTrigger : MonoBehaviour
 
 	void RandomStartPosition()
 	{
-		// Random.Range with ints excludes the upper bound, so temp is 1 or 2, an even chance of
+		// Random.Range with ints excludes the upper bound, so randomStartInt is 1 or 2, an even chance of
 		// top or bottom.
-		int temp = Random.Range(1, 3);
+		int randomStartInt = Random.Range(1, 3);
 
-		if (temp == 1)
+		if (randomStartInt == 1)
 		{
 			spikeTop.GetComponent<Animator>().enabled = true;
 			spikeTop.SetActive(true);

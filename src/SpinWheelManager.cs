@@ -363,8 +363,8 @@ public class SpinWheelManager : MonoBehaviour
     public void TimerCountDisplay()
     {
         ulong diff = ((ulong)DateTime.Now.Ticks - lastTimeVideoUsed);
-        ulong m = diff / TimeSpan.TicksPerMillisecond;
-        float secondsLeft = (videoWaitTime - m) / 1000;
+        ulong msPassed = diff / TimeSpan.TicksPerMillisecond;
+        float secondsLeft = (videoWaitTime - msPassed) / 1000;
 
         secondsLeft -= ((int)secondsLeft / 3600) * 3600;
         //--Minutes
@@ -626,14 +626,14 @@ public class SpinWheelManager : MonoBehaviour
     {
         if(showPlus && !showMinus)
         {
-            int cal = amountTo - amountFrom;
-            ItemPlusText.GetComponent<TMP_Text>().text = "+" + cal;
+            int amount = amountTo - amountFrom;
+            ItemPlusText.GetComponent<TMP_Text>().text = "+" + amount;
             ItemPlusText.GetComponent<UIElement>().Show(false);
         }
         else if (!showPlus && showMinus)
         {
-            int cal = amountFrom - amountTo;
-            ItemMinusText.GetComponent<TMP_Text>().text = "-" + cal;
+            int amount = amountFrom - amountTo;
+            ItemMinusText.GetComponent<TMP_Text>().text = "-" + amount;
             ItemMinusText.GetComponent<UIElement>().Show(false);
         }
         showPlus = false;
