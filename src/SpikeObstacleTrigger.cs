@@ -33,8 +33,8 @@ public class SpikeObstacleTrigger : MonoBehaviour
 
 	void RandomStartPosition()
 	{
-		// Random.Range with ints excludes the upper bound, so randomStartInt is 1 or 2, an even chance of
-		// top or bottom.
+		// Random.Range with ints excludes the upper bound, so randomStartInt is 1 or 2, an even
+		// chance of top or bottom.
 		int randomStartInt = Random.Range(1, 3);
 
 		if (randomStartInt == 1)
